@@ -307,7 +307,7 @@ namespace UnityEngine
             SendMouseEvents();
             foreach (MonoBehaviour behaviour in Live())
             {
-                if (!behaviour.enabled || !behaviour.gameObject.activeInHierarchy)
+                if (!behaviour.awoken || !behaviour.enabled || !behaviour.gameObject.activeInHierarchy)
                     continue;
                 if (!behaviour.started)
                 {
