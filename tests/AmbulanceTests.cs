@@ -11,6 +11,14 @@ public class AmbulanceTests : WorldTest
     }
 
     [Fact]
+    public void AppControllerHandsOnItsInspectorFieldsBeforeStart()
+    {
+        Play("wait 0.1");
+        Assert.Equal("example-sdk-key", Lovin.sdkKey);
+        Assert.Equal("unlock_all", MyIAPManager.purchaseIDController[3].purchaseID);
+    }
+
+    [Fact]
     public void BackgroundsTakeTurnsCrossing()
     {
         Play("wait 1.5");
