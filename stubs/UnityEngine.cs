@@ -347,7 +347,7 @@ namespace UnityEngine
 
         static IEnumerable<MonoBehaviour> Live()
         {
-            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().ToArray().Where(b => !b.destroyed);
+            return Object.FindObjectsOfType<MonoBehaviour>().Where(b => !b.destroyed);
         }
 
         static void SendMouseEvents()
