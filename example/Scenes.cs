@@ -197,7 +197,7 @@ public static class Scenes
         injection.Character = character;
         injection.StarPart = stars;
         injection.pimpleCollider = Tip(injectionTool);
-        injection.pimples = Spots("InjectionSpots", 0f, -1f);
+        injection.pimples = Spots("InjectionSpots", 0f, -1f, 0.6f, -1f);
 
         DoctorCottonDrag cotton = cottonTool.AddComponent<DoctorCottonDrag>();
         cotton.ToolPointer = injection.NextTToolPointer;
@@ -208,7 +208,7 @@ public static class Scenes
         cotton.Character = character;
         cotton.StarPart = stars;
         cotton.pimpleCollider = Tip(cottonTool);
-        cotton.pimples = Spots("CottonSpots", 0f, 0.5f);
+        cotton.pimples = Spots("CottonSpots", 0f, 0.5f, 0.6f, 0.5f);
         cotton.PillPosition = pillPosition;
     }
 
@@ -258,7 +258,7 @@ public static class Scenes
         glue.NextTTool = skinTool;
         glue.StarPart = stars;
         glue.pimpleCollider = Tip(glueTool);
-        glue.pimples = Spots("GlueSpots", 1.1f, 0.3f);
+        glue.pimples = Spots("GlueSpots", 1.1f, 0.3f, 1.7f, 0.3f);
 
         DoctorSkinPieceDrag skin = skinTool.AddComponent<DoctorSkinPieceDrag>();
         skin.NextpopUp = Make("Popup", 0f, 0f, null, false);

@@ -9,7 +9,7 @@ public class BGMOve : MonoBehaviour {
         Bg2.transform.position = new Vector3(13.9f, Bg2.transform.position.y, Bg2.transform.position.z);
         iTween.MoveTo(this.gameObject, iTween.Hash("x", -1.34f, "time", 3f, "easetype", iTween.EaseType.linear));
         // The 3 second delay matches the tween time. ResetPosition moves Bg2 and calls Start
-        // again, so the two backgrounds alternate forever.
+        // again once Bg2 has crossed, so the two backgrounds alternate forever.
         Invoke("ResetPosition", 3f);
 	}
 
@@ -17,7 +17,7 @@ public class BGMOve : MonoBehaviour {
     {
         this.gameObject.transform.position = new Vector3(13.9f, this.gameObject.transform.position.y, this.gameObject.transform.position.z);
         iTween.MoveTo(Bg2, iTween.Hash("x", -1.34f, "time", 3f, "easetype", iTween.EaseType.linear));
-        Start();
+        Invoke("Start", 3f);
     }
     // Update is called once per frame
     void Update () {

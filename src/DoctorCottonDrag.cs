@@ -99,7 +99,8 @@ public class DoctorCottonDrag : MonoBehaviour {
         // An x scale of 0 collapses child 1 without deactivating it.
         this.gameObject.transform.GetChild(1).gameObject.transform.localScale = new Vector3(0, 1, 1);
         Cotton.SetActive(false);
-        gameObject.transform.position = new Vector3(-1.65f, -4.33f, 0);
+        Pimple.SetActive(false);
+        gameObject.transform.position = new Vector3(4.059f, 1.05f, 0f);
         iTween.RotateTo(gameObject, new Vector3(0f, 0f, 0f), 0.2f);
         iscollide = false;
         // Completion is checked only after the 3 second wait, so the last treatment plays out

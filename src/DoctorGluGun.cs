@@ -32,7 +32,10 @@ public class DoctorGluGun : MonoBehaviour
             isDrag = false;
             pimples.SetActive(true);
 
-            pimples.transform.GetChild(0).gameObject.SetActive(true);
+            if (count == 0)
+            {
+                pimples.transform.GetChild(0).gameObject.SetActive(true);
+            }
             gameObject.transform.GetChild(0).gameObject.SetActive(true);
             // The mesh shows only while held; release hides it again.
             gameObject.GetComponent<MeshRenderer>().enabled = true;
@@ -50,7 +53,10 @@ public class DoctorGluGun : MonoBehaviour
             ToolPan.SetActive(true);
             EmptyPan.SetActive(false);
             pimples.SetActive(false);
-            pimples.transform.GetChild(0).gameObject.SetActive(false);
+            if (count == 0)
+            {
+                pimples.transform.GetChild(0).gameObject.SetActive(false);
+            }
             gameObject.transform.GetChild(0).gameObject.SetActive(false);
             gameObject.GetComponent<MeshRenderer>().enabled = false;
             gameObject.GetComponent<DoctorScaleTo>().enabled = true;
@@ -100,6 +106,7 @@ public class DoctorGluGun : MonoBehaviour
         // Input stays blocked through iscollide for these 2s.
         yield return new WaitForSeconds(2f);
         this.gameObject.GetComponent<DoctorScaleTo>().enabled = true;
+        Pimple.SetActive(false);
         this.gameObject.transform.position = new Vector3(-1.7045f, -2.46f, 0);
         iTween.RotateTo(this.gameObject, new Vector3(0, 0, 0), .2f);
         iscollide = false;

@@ -31,8 +31,12 @@ public class DoctorInjectionDrag : MonoBehaviour
             isDrag = false;
             pimples.SetActive(true);
 
-            // Only the first spot child is re-enabled on press and disabled again on release.
-            pimples.transform.GetChild(0).gameObject.SetActive(true);
+            // Until the first hit, the first spot child is re-enabled on press and disabled again on
+            // release; after it, a treated spot stays hidden.
+            if (count == 0)
+            {
+                pimples.transform.GetChild(0).gameObject.SetActive(true);
+            }
             gameObject.transform.GetChild(1).gameObject.SetActive(true);
             gameObject.GetComponent<DoctorScaleTo>().enabled = false;
             gameObject.transform.localScale = new Vector3(0.8f, 0.8f, 1);
@@ -51,7 +55,10 @@ public class DoctorInjectionDrag : MonoBehaviour
 
 
             pimples.SetActive(false);
-            pimples.transform.GetChild(0).gameObject.SetActive(false);
+            if (count == 0)
+            {
+                pimples.transform.GetChild(0).gameObject.SetActive(false);
+            }
             gameObject.GetComponent<DoctorScaleTo>().enabled = true;
             gameObject.transform.position = new Vector3(2.65f, 1.15f, 0);
         }
@@ -100,7 +107,8 @@ public class DoctorInjectionDrag : MonoBehaviour
         this.gameObject.GetComponent<DoctorScaleTo>().enabled = true;
         this.gameObject.transform.GetChild(1).gameObject.transform.localScale = new Vector3(0f, 1f, 1f);
         injection.SetActive(false);
-        this.gameObject.transform.position = new Vector3(-1.65f, -4.33F, 0);
+        Pimple.SetActive(false);
+        this.gameObject.transform.position = new Vector3(2.65f, 1.15f, 0);
         iTween.RotateTo(this.gameObject, new Vector3(0, 0, 0), 0.2f);
         iscollide = false;
 

@@ -34,7 +34,10 @@ public class DoctorPickerDrag : MonoBehaviour
         isDrag = false;
         pimples.SetActive(true);
 
-        pimples.transform.GetChild(0).gameObject.SetActive(true);
+        if (count == 0)
+        {
+            pimples.transform.GetChild(0).gameObject.SetActive(true);
+        }
         gameObject.transform.GetChild(0).gameObject.SetActive(true);
         // The mesh is only visible while held; OnMouseUp hides it again.
         gameObject.GetComponent<MeshRenderer>().enabled = true;
@@ -52,7 +55,10 @@ public class DoctorPickerDrag : MonoBehaviour
             ToolPan.SetActive(true);
             EmptyPan.SetActive(false);
             pimples.SetActive(false);
-            pimples.transform.GetChild(0).gameObject.SetActive(false);
+            if (count == 0)
+            {
+                pimples.transform.GetChild(0).gameObject.SetActive(false);
+            }
             gameObject.transform.GetChild(0).gameObject.SetActive(false);
             gameObject.GetComponent<MeshRenderer>().enabled = false;
             gameObject.GetComponent<DoctorScaleTo>().enabled = true;
@@ -106,7 +112,8 @@ public class DoctorPickerDrag : MonoBehaviour
         yield return new WaitForSeconds(1f);
         this.gameObject.GetComponent<DoctorScaleTo>().enabled = true;
         this.gameObject.transform.GetChild(1).gameObject.SetActive(false);
-        this.gameObject.transform.position = new Vector3(-1.7045f, -2.46f, 0);
+        Pimple.SetActive(false);
+        this.gameObject.transform.position = new Vector3(-.56f, -2.36f, 0);
         iTween.RotateTo(this.gameObject, new Vector3(0, 0, 0), 0.2f);
         iscollide = false;
 

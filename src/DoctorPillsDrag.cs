@@ -112,7 +112,7 @@ public class DoctorPillsDrag : MonoBehaviour
         this.gameObject.transform.GetChild(1).gameObject.transform.localScale = new Vector3(0f, 1f, 1f);
         
         Pimple.SetActive(false);
-        this.gameObject.transform.position = new Vector3(-1.65f, -4.33F, 0);
+        this.gameObject.transform.position = new Vector3(2.65f, 1.15f, 0);
         iTween.RotateTo(this.gameObject, new Vector3(0, 0, 0), 0.2f);
         iscollide = false;
 

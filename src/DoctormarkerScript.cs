@@ -31,7 +31,8 @@ public class DoctormarkerScript : MonoBehaviour {
       this.EmptyPan.SetActive (true);
       this.isDrag = false;
       this.pimples.SetActive (true);
-      this.pimples.transform.GetChild (0).gameObject.SetActive (true);
+      if (this.count == 0)
+        this.pimples.transform.GetChild (0).gameObject.SetActive (true);
       this.gameObject.transform.GetChild (0).gameObject.SetActive (true);
       this.gameObject.GetComponent<MeshRenderer> ().enabled = true;
       this.gameObject.GetComponent<DoctorScaleTo> ().enabled = false;
@@ -48,7 +49,8 @@ public class DoctormarkerScript : MonoBehaviour {
       this.ToolPan.SetActive (true);
       this.EmptyPan.SetActive (false);
       this.pimples.SetActive (false);
-      this.pimples.transform.GetChild (0).gameObject.SetActive (false);
+      if (this.count == 0)
+        this.pimples.transform.GetChild (0).gameObject.SetActive (false);
       this.gameObject.transform.GetChild (0).gameObject.SetActive (false);
       this.gameObject.GetComponent<MeshRenderer> ().enabled = false;
       this.gameObject.GetComponent<DoctorScaleTo> ().enabled = true;
@@ -85,7 +87,8 @@ public class DoctormarkerScript : MonoBehaviour {
     yield return (object) new WaitForSeconds (2f);
     this.gameObject.GetComponent<DoctorScaleTo> ().enabled = true;
     this.gameObject.transform.GetChild (1).gameObject.SetActive (false);
-    this.gameObject.transform.position = new Vector3 (-1.65f, -4.33f, 0.0f);
+    Pimple.SetActive (false);
+    this.gameObject.transform.position = new Vector3 (-1.7045f, -2.46f, 0.0f);
     iTween.RotateTo (this.gameObject, new Vector3 (0.0f, 0.0f, 0.0f), 0.2f);
     this.iscollide = false;
     // Reached only after the 2-second wait, so the last effect finishes playing before completion.

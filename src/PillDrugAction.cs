@@ -44,7 +44,10 @@ public class PillDrugAction : MonoBehaviour {
         Dragging = false;
         pillBottle.SetActive(true);
         pillBottleEquiped.SetActive(false);
-        Invoke("dosomething", 0.5f);
+        if (!IsInvoking())
+        {
+            Invoke("dosomething", 0.5f);
+        }
         patientPimplesFace.SetActive(true);
         screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
         offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
@@ -87,11 +90,11 @@ public class PillDrugAction : MonoBehaviour {
 
     void vanish()
     {
-        // Alpha steps by 0.15 every 0.05 s. Starting from 0 that gives 7 values up to 0.9, about
-        // 0.35 s, before the child is hidden.
+        // Alpha falls by 0.15 every 0.05 s, from 1 down to 0.1 in 7 steps, about 0.35 s, before
+        // the child is hidden.
         if (fadeValue <= 1f)
         {
-            pimples.transform.GetChild(count).gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, fadeValue);
+            pimples.transform.GetChild(count).gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f - fadeValue);
 
             fadeValue = fadeValue + 0.15f;
             Invoke("vanish", 0.05f);

@@ -150,6 +150,11 @@ namespace UnityEngine
             PlayerLoop.waits.Add(new PlayerLoop.Wait { behaviour = this, methodName = methodName, at = Time.time + time });
         }
 
+        public bool IsInvoking()
+        {
+            return PlayerLoop.waits.Exists(w => w.behaviour == this && w.routine == null);
+        }
+
         public void CancelInvoke(string methodName)
         {
             PlayerLoop.waits.RemoveAll(w => w.behaviour == this && w.methodName == methodName);

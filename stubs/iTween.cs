@@ -79,6 +79,8 @@ public class iTween : MonoBehaviour
         if (kind == null)
             return;
         elapsed += Time.deltaTime;
+        if (elapsed >= time - 0.0001f)
+            elapsed = time;
         Vector3 value = from + (to - from) * System.Math.Min(elapsed / time, 1f);
         if (kind == "rotate")
             transform.rotation = Quaternion.Euler(value);

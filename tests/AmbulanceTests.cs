@@ -27,6 +27,11 @@ public class AmbulanceTests : WorldTest
 
         Play("wait 3");
         Assert.InRange(Find("Bg2").transform.position.x, 5f, 7.5f);
+        Assert.Equal(13.9f, Find("Bg1").transform.position.x, 3);
+
+        Play("wait 3");
+        Assert.InRange(Find("Bg1").transform.position.x, 5f, 7.5f);
+        Assert.Equal(13.9f, Find("Bg2").transform.position.x, 3);
     }
 
     [Fact]

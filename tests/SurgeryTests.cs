@@ -10,7 +10,12 @@ public class CheckupTests : WorldTest
 
     static void TreatWithPills()
     {
-        Play("press 2.65 1.15", "move -0.3 2.3", "release", "wait 3.1", "press -1.65 -4.33", "move 0.3 2.3", "release", "wait 3.1");
+        Play("press 2.65 1.15", "move -0.3 2.3", "release", "wait 3.1", "press 2.65 1.15", "move 0.3 2.3", "release", "wait 3.1");
+    }
+
+    static void TreatWithInjection()
+    {
+        Play("press 2.65 1.15", "move 0 -0.2", "release", "wait 3.1", "press 2.65 1.15", "move 0.6 -0.2", "release", "wait 3.1");
     }
 
     [Fact]
@@ -21,10 +26,10 @@ public class CheckupTests : WorldTest
         Assert.Equal(-0.5f, Find("Patient").transform.position.y, 3);
         Play("wait 3.1");
         Assert.False(Find("PillSpots1").activeSelf);
-        Assert.NotNull(Find("PillTool"));
+        Assert.Equal(new Vector3(2.65f, 1.15f, 0f), Find("PillTool").transform.position);
         Assert.False(Find("InjectionTool").GetComponent<BoxCollider>().enabled);
 
-        Play("press -1.65 -4.33", "move 0.3 2.3", "release", "wait 3.1");
+        Play("press 2.65 1.15", "move 0.3 2.3", "release", "wait 3.1");
         Assert.Null(Find("PillTool"));
         Assert.True(Find("Stars").activeSelf);
         Assert.True(Find("InjectionPointer").activeSelf);
@@ -32,26 +37,40 @@ public class CheckupTests : WorldTest
     }
 
     [Fact]
-    public void InjectionToolTreatsItsSpotThenUnlocksTheCotton()
+    public void InjectionToolTreatsEachSpotOnceThenUnlocksTheCotton()
     {
         TreatWithPills();
         Play("press 2.65 1.15", "move 0 -0.2", "release");
         Assert.True(Find("Injection").activeSelf);
         Assert.Equal("DoctorInjection", Find("Character").GetComponent<Animator>().state);
         Play("wait 3.1");
+        Assert.Equal(new Vector3(2.65f, 1.15f, 0f), Find("InjectionTool").transform.position);
+
+        Play("press 2.65 1.15", "move 0 -0.2", "release", "wait 3.1");
+        Assert.False(Find("InjectionSpots1").activeSelf);
+        Assert.False(Find("CottonTool").GetComponent<BoxCollider>().enabled);
+
+        Play("press 2.65 1.15", "move 0.6 -0.2", "release", "wait 3.1");
         Assert.Null(Find("InjectionTool"));
         Assert.True(Find("CottonPointer").activeSelf);
         Assert.True(Find("CottonTool").GetComponent<BoxCollider>().enabled);
     }
 
     [Fact]
-    public void CottonToolTreatsItsSpotThenShowsThePopup()
+    public void CottonToolTreatsEachSpotOnceThenShowsThePopup()
     {
         TreatWithPills();
-        Play("press 2.65 1.15", "move 0 -0.2", "release", "wait 3.1");
+        TreatWithInjection();
         Play("press 4.059 1.05", "move 0 1.3", "release", "wait 0.6");
         Assert.True(Find("CottonTool").GetComponent<AudioSource>().enabled);
         Play("wait 2.5");
+        Assert.Equal(new Vector3(4.059f, 1.05f, 0f), Find("CottonTool").transform.position);
+
+        Play("press 4.059 1.05", "move 0 1.3", "release", "wait 3.1");
+        Assert.False(Find("CottonSpots1").activeSelf);
+        Assert.False(Find("Popup").activeSelf);
+
+        Play("press 4.059 1.05", "move 0.6 1.3", "release", "wait 3.1");
         Assert.Null(Find("CottonTool"));
         Assert.True(Find("Popup").activeSelf);
         Assert.False(Find("Doctor").activeSelf);
@@ -92,7 +111,7 @@ public class WoundTests : WorldTest
     {
         Play("press -1.7045 -2.46", "move -1 2.4", "release", "wait 2.1", "press -0.56 -2.36", "move 0.9 1.3", "release", "wait 1.1");
         if (withGlue)
-            Play("press -1.7045 -2.46", "move 1.1 1.1", "release", "wait 2.1");
+            Play("press -1.7045 -2.46", "move 1.1 1.1", "release", "wait 2.1", "press -1.7045 -2.46", "move 1.7 1.1", "release", "wait 2.1");
     }
 
     [Fact]
@@ -121,13 +140,19 @@ public class WoundTests : WorldTest
     }
 
     [Fact]
-    public void GlueGrowsItsEffectThenUnlocksTheSkinPiece()
+    public void GlueGrowsItsEffectOnEachSpotOnceThenUnlocksTheSkinPiece()
     {
         TreatUpToGlue(false);
         Play("press -1.7045 -2.46", "move 1.1 1.1", "release", "wait 1");
         Assert.InRange(Find("GlueEffect").transform.localScale.x, 0.4f, 0.6f);
         Play("wait 1.1");
         Assert.Equal(1f, Find("GlueEffect").transform.localScale.x);
+
+        Play("press -1.7045 -2.46", "move 1.1 1.1", "release", "wait 2.1");
+        Assert.False(Find("GlueSpots1").activeSelf);
+        Assert.False(Find("SkinPieceTool").GetComponent<BoxCollider>().enabled);
+
+        Play("press -1.7045 -2.46", "move 1.7 1.1", "release", "wait 2.1");
         Assert.Null(Find("GlueTool"));
         Assert.True(Find("SkinPieceTool").GetComponent<BoxCollider>().enabled);
     }
