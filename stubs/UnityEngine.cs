@@ -256,6 +256,7 @@ namespace UnityEngine
         static GameObject pressed;
 
         public const float frameRate = 60f;
+        public const float timeTolerance = 0.0001f;
 
         /// <summary>
         /// Every object, the inactive ones too, as the host sees the scene.
@@ -321,7 +322,7 @@ namespace UnityEngine
                 }
                 behaviour.Call("Update");
             }
-            foreach (Wait wait in waits.Where(w => w.at <= Time.time + 0.0001f).OrderBy(w => w.at).ToArray())
+            foreach (Wait wait in waits.Where(w => w.at <= Time.time + timeTolerance).OrderBy(w => w.at).ToArray())
             {
                 waits.Remove(wait);
                 if (wait.behaviour.destroyed)

@@ -79,7 +79,7 @@ public class iTween : MonoBehaviour
         if (kind == null)
             return;
         elapsed += Time.deltaTime;
-        if (elapsed >= time - 0.0001f)
+        if (elapsed >= time - PlayerLoop.timeTolerance)
             elapsed = time;
         Vector3 value = from + (to - from) * System.Math.Min(elapsed / time, 1f);
         if (kind == "rotate")
