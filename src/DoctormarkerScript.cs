@@ -77,14 +77,14 @@ public class DoctormarkerScript : MonoBehaviour {
           this.gameObject.GetComponent<Animator> ().enabled = true;
           // Completion needs count to equal childCount exactly, so every touch increments it once.
           ++this.count;
-          this.StartCoroutine ("OpenDrag", (object) this.pimples.transform.GetChild (index).gameObject);
+          this.StartCoroutine ("OpenDrag", this.pimples.transform.GetChild (index).gameObject);
         }
       }
     }
   }
 
   private IEnumerator OpenDrag (GameObject Pimple) {
-    yield return (object) new WaitForSeconds (2f);
+    yield return new WaitForSeconds (2f);
     this.gameObject.GetComponent<DoctorScaleTo> ().enabled = true;
     this.gameObject.transform.GetChild (1).gameObject.SetActive (false);
     Pimple.SetActive (false);
@@ -100,7 +100,7 @@ public class DoctormarkerScript : MonoBehaviour {
     this.ToolPan.SetActive (true);
     this.ToolPan.transform.localScale = new Vector3 (1f, 1f, 1f);
     // Removing DoctorScaleTo keeps the panel at scale 1 from here on.
-    Object.Destroy ((Object) this.ToolPan.GetComponent<DoctorScaleTo> ());
+    Object.Destroy (this.ToolPan.GetComponent<DoctorScaleTo> ());
     this.EmptyPan.SetActive (false);
     this.Woundskin.SetActive (true);
     this.markerEffect.SetActive (false);
@@ -112,6 +112,6 @@ public class DoctormarkerScript : MonoBehaviour {
     this.gameObject.GetComponent<DoctorScaleTo> ().enabled = false;
     this.NextTTool.GetComponent<BoxCollider> ().enabled = true;
     this.nextButton.GetComponent<DoctorScaleTo> ().enabled = true;
-    Object.Destroy ((Object) this.gameObject);
+    Object.Destroy (this.gameObject);
   }
 }

@@ -20,11 +20,11 @@ public class ScrollingScript : MonoBehaviour {
     this.backgroundPart = new List<SpriteRenderer> ();
     for (int index = 0; index < this.transform.childCount; ++index) {
       SpriteRenderer component = this.transform.GetChild (index).GetComponent<SpriteRenderer> ();
-      if ((Object) component != (Object) null)
+      if (component != null)
         this.backgroundPart.Add (component);
     }
     // Sorted by x, so the first entry is always the leftmost piece and the last is the rightmost.
-    this.backgroundPart = this.backgroundPart.OrderBy<SpriteRenderer, float> ((System.Func<SpriteRenderer, float>) (t => t.transform.position.x)).ToList<SpriteRenderer> ();
+    this.backgroundPart = this.backgroundPart.OrderBy (t => t.transform.position.x).ToList ();
   }
 
   private void Update () {
@@ -36,13 +36,13 @@ public class ScrollingScript : MonoBehaviour {
       Camera.main.transform.Translate (vector3);
     if (!this.isLooping)
       return;
-    SpriteRenderer spriteRenderer = this.backgroundPart.FirstOrDefault<SpriteRenderer> ();
+    SpriteRenderer spriteRenderer = this.backgroundPart.FirstOrDefault ();
     // Only a piece left of the camera centre that is not visible gets recycled. Pieces leaving to
     // the right are never moved.
-    if (!((Object) spriteRenderer != (Object) null) || (double) spriteRenderer.transform.position.x >= (double) Camera.main.transform.position.x || spriteRenderer.IsVisibleFrom (Camera.main))
+    if (spriteRenderer == null || spriteRenderer.transform.position.x >= Camera.main.transform.position.x || spriteRenderer.IsVisibleFrom (Camera.main))
       return;
-    SpriteRenderer lastSpriteRenderer = this.backgroundPart.LastOrDefault<SpriteRenderer> ();
-    if (!((Object) lastSpriteRenderer != (Object) null))
+    SpriteRenderer lastSpriteRenderer = this.backgroundPart.LastOrDefault ();
+    if (lastSpriteRenderer == null)
       return;
     Vector3 position = lastSpriteRenderer.transform.position;
     Vector3 size = lastSpriteRenderer.bounds.max - lastSpriteRenderer.bounds.min;
