@@ -60,9 +60,9 @@ public class DoctorSkinPieceDrag : MonoBehaviour
 		if (isDrag) {
 			return;
 		}
-		Vector3 Curscreenpoint = new Vector3 (Input.mousePosition.x,Input.mousePosition.y,0);
-		Vector3 Cursposition=Camera.main.ScreenToWorldPoint(Curscreenpoint)+offset;
-		transform.position = Cursposition;
+		Vector3 curScreenPoint = new Vector3 (Input.mousePosition.x,Input.mousePosition.y,0);
+		Vector3 curPosition=Camera.main.ScreenToWorldPoint(curScreenPoint)+offset;
+		transform.position = curPosition;
 		for(int i=0;i<pimples.transform.childCount;i++){
 		// Only visible blemishes count.
 		if (pimples.transform.GetChild (i).gameObject.activeSelf) {

@@ -30,25 +30,25 @@ public class ScrollingScript : MonoBehaviour {
   private void Update () {
     // Example: speed (2,2) times direction (-1,0) gives (-2,0) units per second, about -0.033 per
     // frame at 60 fps.
-    Vector3 vector3 = new Vector3 (this.speed.x * this.direction.x, this.speed.y * this.direction.y, 0.0f) * Time.deltaTime;
-    this.transform.Translate (vector3);
+    Vector3 movement = new Vector3 (this.speed.x * this.direction.x, this.speed.y * this.direction.y, 0.0f) * Time.deltaTime;
+    this.transform.Translate (movement);
     if (this.isLinkedToCamera)
-      Camera.main.transform.Translate (vector3);
+      Camera.main.transform.Translate (movement);
     if (!this.isLooping)
       return;
-    SpriteRenderer spriteRenderer = this.backgroundPart.FirstOrDefault ();
+    SpriteRenderer firstSpriteRenderer = this.backgroundPart.FirstOrDefault ();
     // Only a piece left of the camera centre that is not visible gets recycled. Pieces leaving to
     // the right are never moved.
-    if (spriteRenderer == null || spriteRenderer.transform.position.x >= Camera.main.transform.position.x || spriteRenderer.IsVisibleFrom (Camera.main))
+    if (firstSpriteRenderer == null || firstSpriteRenderer.transform.position.x >= Camera.main.transform.position.x || firstSpriteRenderer.IsVisibleFrom (Camera.main))
       return;
     SpriteRenderer lastSpriteRenderer = this.backgroundPart.LastOrDefault ();
     if (lastSpriteRenderer == null)
       return;
     Vector3 position = lastSpriteRenderer.transform.position;
     Vector3 size = lastSpriteRenderer.bounds.max - lastSpriteRenderer.bounds.min;
-    spriteRenderer.transform.position = new Vector3 (position.x + size.x, spriteRenderer.transform.position.y, spriteRenderer.transform.position.z);
+    firstSpriteRenderer.transform.position = new Vector3 (position.x + size.x, firstSpriteRenderer.transform.position.y, firstSpriteRenderer.transform.position.z);
     // Moving the piece to the end keeps the list in left-to-right order.
-    this.backgroundPart.Remove (spriteRenderer);
-    this.backgroundPart.Add (spriteRenderer);
+    this.backgroundPart.Remove (firstSpriteRenderer);
+    this.backgroundPart.Add (firstSpriteRenderer);
   }
 }
