@@ -4,18 +4,18 @@ public class MusicControllar : MonoBehaviour
 {
     public static MusicControllar Instance;
 
-    MusicControllar[] _Instance;
+    MusicControllar[] controllers;
 
     private void Awake()
     {
         // Every other active controller is destroyed, so the most recently awakened one is the one
         // that survives.
-        _Instance = FindObjectsOfType<MusicControllar>();
-        for (int i = 0; i < _Instance.Length; i++)
+        controllers = FindObjectsOfType<MusicControllar>();
+        for (int i = 0; i < controllers.Length; i++)
         {
-            if (_Instance[i] != this)
+            if (controllers[i] != this)
             {
-                Destroy(_Instance[i].gameObject);
+                Destroy(controllers[i].gameObject);
             }
         }
         // Keeps the survivor alive through later scene loads.

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Treats the pimples one by one: dosomething tilts and moves the bottle, onComplete sprays, and
+/// Treats the pimples one by one: TiltBottle tilts and moves the bottle, onComplete sprays, and
 /// vanish changes the current child's alpha, then hides it.
 /// </summary>
 public class PillDrugAction : MonoBehaviour {
@@ -21,7 +21,7 @@ public class PillDrugAction : MonoBehaviour {
     public GameObject patientPimplesFace;
     public GameObject nextbutton;
 
-    void dosomething()
+    void TiltBottle()
     {
         transform.GetChild(1).gameObject.SetActive(false);
         transform.GetChild(2).gameObject.SetActive(false);
@@ -46,7 +46,7 @@ public class PillDrugAction : MonoBehaviour {
         pillBottleEquiped.SetActive(false);
         if (!IsInvoking())
         {
-            Invoke("dosomething", 0.5f);
+            Invoke("TiltBottle", 0.5f);
         }
         patientPimplesFace.SetActive(true);
         screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
@@ -114,7 +114,7 @@ public class PillDrugAction : MonoBehaviour {
                 iTween.RotateTo(gameObject, new Vector3(0f, 0f, 30f), 2f);
                 iTween.MoveTo(gameObject, new Vector3(-8.79f, 0f, 0f), 2f);
                 CancelInvoke("vanish");
-                Invoke("dosomething", 0.5f);
+                Invoke("TiltBottle", 0.5f);
             }
             else
             {
