@@ -79,9 +79,8 @@ public class iTween : MonoBehaviour
         if (kind == null)
             return;
         elapsed += Time.deltaTime;
-        if (elapsed >= time - PlayerLoop.timeTolerance)
-            elapsed = time;
-        Vector3 value = from + (to - from) * System.Math.Min(elapsed / time, 1f);
+        float done = elapsed >= time - PlayerLoop.timeTolerance ? 1f : elapsed / time;
+        Vector3 value = from + (to - from) * done;
         if (kind == "rotate")
             transform.rotation = Quaternion.Euler(value);
         else if (kind == "scale")
@@ -90,7 +89,7 @@ public class iTween : MonoBehaviour
             transform.localPosition = value;
         else
             transform.position = value;
-        if (elapsed >= time)
+        if (done == 1f)
             Destroy(this);
     }
 }
